@@ -1,0 +1,34 @@
+using HarmonyLib;
+
+namespace RingsGaloreApi.Patches
+{
+	/// <summary>
+	/// Postfix on the stamina multiplier, in the same add-then-scale form as the speed patch.
+	/// </summary>
+	[HarmonyPatch(typeof(PowerupInventory), "GetStaminaMultiplier")]
+	public static class StaminaPatch
+	{
+		[HarmonyPostfix]
+		public static void StatChange(int[] playerPowerups, ref float __result)
+		{
+			float num = 1f;
+			bool flag = Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null;
+			if (flag)
+			{
+				AccessoryComponent accessoryComponent;
+				Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out accessoryComponent);
+				__result += accessoryComponent.FlatStamina;
+				num += accessoryComponent.StaminaMult;
+			}
+			bool flag2 = Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null;
+			if (flag2)
+			{
+				AccessoryComponent accessoryComponent2;
+				Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out accessoryComponent2);
+				__result += accessoryComponent2.FlatStamina;
+				num += accessoryComponent2.StaminaMult;
+			}
+			__result *= num;
+		}
+	}
+}
