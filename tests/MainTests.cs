@@ -147,6 +147,12 @@ namespace RingsGaloreApi.Tests
             Assert.Equal(2f, player.GetStrengthMultiplier(Powerups(Strength, 1)));
             Equip(null, Effects(e => e.FlatStrength = 1f));
             Assert.Equal(3f, player.GetStrengthMultiplier(Powerups(Strength, 1)));
+            // The game's own ring, which has no registered effects, adds nothing either.
+            var gameRing = Item(false);
+            gameRing.tag = "Ring";
+            Assert.True(Cell("Left Ring").PlaceItem(gameRing));
+            Assert.Equal(3f, player.GetStrengthMultiplier(Powerups(Strength, 1)));
+            Assert.Equal(2f, player.GetAdrenalineBoost(Powerups(Adrenaline, 1)));
         }
 
         [Fact]

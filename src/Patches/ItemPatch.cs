@@ -46,15 +46,14 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            // A slot counts only if its cell object is set and holds an item; the TryGetValue
-            // result is not checked, so an equipped item that has no registered effects leaves the
-            // out value null before its fields are read.
-            if(Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            // A slot counts only if its cell object is set and holds an item with registered
+            // effects; any other item, such as the game's own ring, adds nothing.
+            if(Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 Mult += OtherNuts1.AdrenalineStatMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 Mult += OtherNuts2.AdrenalineStatMult;
@@ -71,7 +70,7 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 // Flat values are added before the multiplier, so the multiplier also scales the
@@ -79,7 +78,7 @@ namespace RingsGaloreApi.Patches
                 __result += OtherNuts1.FlatAttackSpeed;
                 Mult += OtherNuts1.AttackSpeedMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatAttackSpeed;
@@ -95,13 +94,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatCrit;
                 Mult += OtherNuts1.CritMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatCrit;
@@ -117,13 +116,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatDefense;
                 Mult += OtherNuts1.DefenseMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatDefense;
@@ -139,12 +138,12 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 Mult += OtherNuts1.EnforcerDamageMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 Mult += OtherNuts2.EnforcerDamageMult;
@@ -168,13 +167,13 @@ namespace RingsGaloreApi.Patches
             // combine before rounding.
             float FinalJump = float.Parse(__result.ToString());
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 FinalJump += OtherNuts1.FlatExtraJumps;
                 Mult += OtherNuts1.ExtraJumpsMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 FinalJump += OtherNuts2.FlatExtraJumps;
@@ -194,13 +193,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatExtraFallDmg;
                 Mult += OtherNuts1.ExtraFallDmgMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatExtraFallDmg;
@@ -216,7 +215,7 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 // Flat regen is added to the game's value before scaling, the same as the other
@@ -224,7 +223,7 @@ namespace RingsGaloreApi.Patches
                 __result += OtherNuts1.FlatHPRegenPerFrame;
                 Mult += OtherNuts1.HPRegenPerFrameMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatHPRegenPerFrame;
@@ -243,13 +242,13 @@ namespace RingsGaloreApi.Patches
             // to an int.
             float result = float.Parse(__result.ToString());
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 result += OtherNuts1.FlatHPGain;
                 Mult += OtherNuts1.HPGainMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 result += OtherNuts2.FlatHPGain;
@@ -269,13 +268,13 @@ namespace RingsGaloreApi.Patches
         {
             float result = float.Parse(__result.ToString());
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 result += OtherNuts1.FlatExtraHP;
                 Mult += OtherNuts1.ExtraHPMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 result += OtherNuts2.FlatExtraHP;
@@ -293,13 +292,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatHunger;
                 Mult += OtherNuts1.HungerMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatHunger;
@@ -317,13 +316,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatExtraJuice;
                 Mult += OtherNuts1.ExtraJuiceMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatExtraJuice;
@@ -339,13 +338,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatJumpPower;
                 Mult += OtherNuts1.JumpPowerMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatJumpPower;
@@ -361,13 +360,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatKnockback;
                 Mult += OtherNuts1.KnockbackMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatKnockback;
@@ -383,13 +382,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatLifeSteal;
                 Mult += OtherNuts1.LifeStealMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatLifeSteal;
@@ -405,13 +404,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatLootIncrease;
                 Mult += OtherNuts1.LootIncreaseMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatLootIncrease;
@@ -427,13 +426,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatResourceIncrease;
                 Mult += OtherNuts1.ResourceIncreaseMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatResourceIncrease;
@@ -449,13 +448,13 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 __result += OtherNuts1.FlatRobin;
                 Mult += OtherNuts1.RobinMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatRobin;
@@ -473,13 +472,13 @@ namespace RingsGaloreApi.Patches
             // The shield is an int stat, computed in float and then floored.
             float result = float.Parse(__result.ToString());
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 result += OtherNuts1.FlatShield;
                 Mult += OtherNuts1.ShieldMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 result += OtherNuts2.FlatShield;
@@ -497,7 +496,7 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref float __result)
         {
             float Mult = 1f;
-            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts1);
                 // The flat part is added straight onto the game's scope multiplier, not onto a
@@ -505,7 +504,7 @@ namespace RingsGaloreApi.Patches
                 __result += OtherNuts1.FlatSniperScopeMult;
                 Mult += OtherNuts1.SniperScopeMultMult;
             }
-            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null)
+            if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
             {
                 Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out AccessoryComponent OtherNuts2);
                 __result += OtherNuts2.FlatSniperScopeMult;

@@ -13,7 +13,7 @@ namespace RingsGaloreApi.Patches
 		public static void StatChange(int[] playerPowerups, ref float __result)
 		{
 			float num = 1f;
-			bool flag = Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null;
+			bool flag = Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name);
 			if (flag)
 			{
 				AccessoryComponent accessoryComponent;
@@ -23,7 +23,7 @@ namespace RingsGaloreApi.Patches
 				__result += accessoryComponent.FlatStrength;
 				num += accessoryComponent.StrengthMult;
 			}
-			bool flag2 = Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null;
+			bool flag2 = Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name);
 			if (flag2)
 			{
 				AccessoryComponent accessoryComponent2;
