@@ -13,8 +13,7 @@ namespace RingsGaloreApi.Patches
 		public static void StatChange(int[] playerPowerups, ref float __result)
 		{
 			float num = 1f;
-			bool flag = Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name);
-			if (flag)
+			if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
 			{
 				AccessoryComponent accessoryComponent;
 				// The lookup key is the equipped item's name, so an effect entry must match that
@@ -23,8 +22,7 @@ namespace RingsGaloreApi.Patches
 				__result += accessoryComponent.FlatStrength;
 				num += accessoryComponent.StrengthMult;
 			}
-			bool flag2 = Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name);
-			if (flag2)
+			if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
 			{
 				AccessoryComponent accessoryComponent2;
 				Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out accessoryComponent2);
