@@ -12,22 +12,22 @@ namespace RingsGaloreApi.Patches
 		[HarmonyPostfix]
 		public static void StatChange(int[] playerPowerups, ref float __result)
 		{
-			float num = 1f;
+			float Mult = 1f;
 			if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
 			{
 				AccessoryComponent accessoryComponent;
 				Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out accessoryComponent);
 				__result += accessoryComponent.FlatExtraHammer;
-				num += accessoryComponent.ExtraHammerMult;
+				Mult += accessoryComponent.ExtraHammerMult;
 			}
 			if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
 			{
 				AccessoryComponent accessoryComponent2;
 				Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out accessoryComponent2);
 				__result += accessoryComponent2.FlatExtraHammer;
-				num += accessoryComponent2.ExtraHammerMult;
+				Mult += accessoryComponent2.ExtraHammerMult;
 			}
-			__result *= num;
+			__result *= Mult;
 		}
 	}
 }

@@ -12,23 +12,23 @@ namespace RingsGaloreApi.Patches
 		[HarmonyPostfix]
 		public static void StatChange(int[] playerPowerups, ref float __result)
 		{
-			float num = 1f;
+			float Mult = 1f;
 			if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
 			{
 				AccessoryComponent accessoryComponent;
 				Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out accessoryComponent);
 				__result += accessoryComponent.FlatSpeed;
-				num += accessoryComponent.SpeedMult;
+				Mult += accessoryComponent.SpeedMult;
 			}
 			if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
 			{
 				AccessoryComponent accessoryComponent2;
 				Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out accessoryComponent2);
 				__result += accessoryComponent2.FlatSpeed;
-				num += accessoryComponent2.SpeedMult;
+				Mult += accessoryComponent2.SpeedMult;
 			}
 			// Percentages sum rather than compound: two rings at 0.5 multiply by 2.0, not 2.25.
-			__result *= num;
+			__result *= Mult;
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace RingsGaloreApi.Patches
 		[HarmonyPostfix]
 		public static void StatChange(int[] playerPowerups, ref float __result)
 		{
-			float num = 1f;
+			float Mult = 1f;
 			if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
 			{
 				AccessoryComponent accessoryComponent;
@@ -20,16 +20,16 @@ namespace RingsGaloreApi.Patches
 				// name exactly.
 				Main.EffectList.TryGetValue(Main.Slot1.GetComponent<InventoryCell>().currentItem.name, out accessoryComponent);
 				__result += accessoryComponent.FlatStrength;
-				num += accessoryComponent.StrengthMult;
+				Mult += accessoryComponent.StrengthMult;
 			}
 			if (Main.Slot2 != null && Main.Slot2.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot2.GetComponent<InventoryCell>().currentItem.name))
 			{
 				AccessoryComponent accessoryComponent2;
 				Main.EffectList.TryGetValue(Main.Slot2.GetComponent<InventoryCell>().currentItem.name, out accessoryComponent2);
 				__result += accessoryComponent2.FlatStrength;
-				num += accessoryComponent2.StrengthMult;
+				Mult += accessoryComponent2.StrengthMult;
 			}
-			__result *= num;
+			__result *= Mult;
 		}
 	}
 }
