@@ -70,7 +70,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Ceil(float f) => (float)Math.Ceiling(f);
+        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
     }
 

@@ -165,7 +165,7 @@ namespace RingsGaloreApi.Patches
         {
             // The int result is turned into a float so fractional flat and multiplier bonuses can
             // combine before rounding.
-            float FinalJump = float.Parse(__result.ToString());
+            float FinalJump = __result;
             float Mult = 1f;
             if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
@@ -183,7 +183,7 @@ namespace RingsGaloreApi.Patches
             FinalJump *= Mult;
             // Jumps round up: 1 base jump, flat 0 and mult 0.25 gives 1.25, which becomes 2. Any
             // fractional bonus therefore grants a whole extra jump.
-            __result = int.Parse(Mathf.Ceil(FinalJump).ToString());
+            __result = Mathf.CeilToInt(FinalJump);
         }
     }
     [HarmonyPatch(typeof(PowerupInventory), "GetFallWingsMultiplier")]
@@ -240,7 +240,7 @@ namespace RingsGaloreApi.Patches
         {
             // Converted to float so fractional bonuses accumulate; the final value is floored back
             // to an int.
-            float result = float.Parse(__result.ToString());
+            float result = __result;
             float Mult = 1f;
             if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
@@ -266,7 +266,7 @@ namespace RingsGaloreApi.Patches
         [HarmonyPostfix]
         public static void StatChange(int[] playerPowerups, ref int __result)
         {
-            float result = float.Parse(__result.ToString());
+            float result = __result;
             float Mult = 1f;
             if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
@@ -470,7 +470,7 @@ namespace RingsGaloreApi.Patches
         public static void StatChange(int[] playerPowerups, ref int __result)
         {
             // The shield is an int stat, computed in float and then floored.
-            float result = float.Parse(__result.ToString());
+            float result = __result;
             float Mult = 1f;
             if (Main.Slot1 != null && Main.Slot1.GetComponent<InventoryCell>().currentItem != null && Main.EffectList.ContainsKey(Main.Slot1.GetComponent<InventoryCell>().currentItem.name))
             {
